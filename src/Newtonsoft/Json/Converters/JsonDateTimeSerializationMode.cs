@@ -1,0 +1,29 @@
+namespace Newtonsoft.Json.Converters
+{
+    /// <summary>
+    /// Specifies how to treat the time value when converting between string and <see cref="DateTime"/>.
+    /// </summary>
+    public enum JsonDateTimeSerializationMode
+    {
+        /// <summary>
+        /// Treat as local time. If the <see cref="DateTime"/> object represents a Coordinated Universal Time (UTC), it is converted to the local time.
+        /// </summary>
+        Local,
+
+        /// <summary>
+        /// Treat as a UTC. If the <see cref="DateTime"/> object represents a local time, it is converted to a UTC.
+        /// </summary>
+        Utc,
+
+        /// <summary>
+        /// Treat as a local time if a <see cref="DateTime"/> is being converted to a string.
+        /// If a string is being converted to <see cref="DateTime"/>, convert to a local time if a time zone is specified.
+        /// </summary>
+        Unspecified,
+
+        /// <summary>
+        /// Time zone information should be preserved when converting.
+        /// </summary>
+        RoundtripKind
+    }
+}

@@ -1,0 +1,7 @@
+namespace Newtonsoft.Json.Utilities
+{
+    /// <summary>
+    /// A parameterless factory returning a new T.
+    /// </summary>
+    internal delegate T Creator<T>();
+}
