@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Configs.ObstaclesConfig;
 using Gameplay.Level;
 using Welnora.Core.Utils;
 using UnityEngine;

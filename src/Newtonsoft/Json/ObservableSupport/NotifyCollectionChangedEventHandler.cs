@@ -1,3 +1,5 @@
+using System.Collections.Specialized;
+
 namespace Newtonsoft.Json.ObservableSupport
 {
     /// <summary>

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Welnora.Core.Utils
 {
@@ -45,6 +47,17 @@ namespace Welnora.Core.Utils
 			if (dictionary.ContainsKey(key))
 				return (dictionary[key] as Type);
 			return null;
+		}
+		
+		public static void ForEach<T>(this IEnumerable<T> collection, Action<T> action)
+		{
+			foreach (var item in collection)
+				action(item);
+		}
+		
+		public static bool IsNullOrEmpty<T>(this IEnumerable<T> collection)
+		{
+			return collection == null || !collection.Any();
 		}
 		
 		/// <summary>

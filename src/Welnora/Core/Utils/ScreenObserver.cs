@@ -29,7 +29,7 @@ namespace Welnora.Core.Utils
             {
                 // A square screen counts as landscape.
                 var newOrientation = Screen.height > Screen.width ?
-                    Orientation.PORTRAIT : Orientation.LANDSCAPE;
+                    Orientation.Portrait : Orientation.Landscape;
 
                 if (newOrientation != ScreenObserver.Orientation)
                 {
