@@ -56,7 +56,7 @@ public static class GameScene
         return body;
     }
 
-    private static void BuildPrefabs()
+    public static void BuildPrefabs()
     {
         var sheep = Make("Sheep", null, typeof(Sheep));
         sheep.tag = "Hero";

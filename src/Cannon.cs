@@ -15,13 +15,13 @@ public class Cannon : MonoBehaviour
 
     private void Update()
     {
+        _counter++;
         // Exact equality: if frequence is 0 or negative, no shell is ever fired.
         if (_counter == frequence)
         {
             CreateShell();
             _counter = 0;
         }
-        _counter++;
     }
 
     private void CreateShell()

@@ -41,10 +41,11 @@ public class ForceModeExample : MonoBehaviour
         if (isRun)
             return;
 
-        // In Start mode m_NewForce keeps its previous value. Otherwise it takes the last parsed
-        // values, which are overwritten again below.
+        // In Start mode m_NewForce keeps its previous value. Otherwise it takes the values typed in
+        // the text fields.
         if (m_ModeSwitching != ModeSwitching.Start)
         {
+            MakeCustomForce();
             m_NewForce = new Vector3(m_ForceX, m_ForceY, 0);
         }
         switch (m_ModeSwitching)

@@ -25,11 +25,33 @@ public static class TestGame
     public static void Start(int level = 0, int bestScore = 0)
     {
         ClearProgress();
+        Screen.SetResolution(1125, 2436, true);
         UnityEngine.Random.InitState(7);
         GameState.Instance.CommonStates.SetCurrentLevel(level);
         GameState.Instance.CommonStates.SetBestScore(bestScore);
         GameScene.Load();
         Engine.Frame();
+    }
+
+    /// <summary>A scene of the objects that build makes, beside the example's prefabs, on the default screen.</summary>
+    public static void Scene(Action build)
+    {
+        Screen.SetResolution(1125, 2436, true);
+        Engine.LoadScene(() =>
+        {
+            GameScene.BuildPrefabs();
+            build();
+        });
+    }
+
+    /// <summary>The main camera, looking down the z axis from behind and above the origin.</summary>
+    public static Camera MainCamera(Vector3 position, Vector3 euler)
+    {
+        var camera = new GameObject("Main Camera", typeof(Camera));
+        camera.tag = "MainCamera";
+        camera.transform.position = position;
+        camera.transform.eulerAngles = euler;
+        return camera.GetComponent<Camera>();
     }
 
     /// <summary>Runs frames until the condition holds, at most the seconds given.</summary>
