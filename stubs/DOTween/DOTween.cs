@@ -68,14 +68,7 @@ namespace DG.Tweening
         internal virtual bool Advance(float dt)
         {
             if (isKilled || isComplete) return true;
-            if (!isPlaying) return false;
-            if (delay > 0)
-            {
-                delay -= dt;
-                if (delay > 0) return false;
-                dt = -delay;
-                delay = 0;
-            }
+            if (!isPlaying || !PassDelay(ref dt)) return false;
             EnsureStarted();
             elapsed += dt;
             if (elapsed < duration)
@@ -84,6 +77,17 @@ namespace DG.Tweening
                 return false;
             }
             Complete();
+            return true;
+        }
+
+        /// <summary>Spends dt on the delay first; false while the delay lasts.</summary>
+        protected bool PassDelay(ref float dt)
+        {
+            if (delay <= 0) return true;
+            delay -= dt;
+            if (delay > 0) return false;
+            dt = -delay;
+            delay = 0;
             return true;
         }
 
@@ -185,14 +189,7 @@ namespace DG.Tweening
         internal override bool Advance(float dt)
         {
             if (isKilled || isComplete) return true;
-            if (!isPlaying) return false;
-            if (delay > 0)
-            {
-                delay -= dt;
-                if (delay > 0) return false;
-                dt = -delay;
-                delay = 0;
-            }
+            if (!isPlaying || !PassDelay(ref dt)) return false;
             while (_current < items.Count && items[_current].Advance(dt))
             {
                 _current++;

@@ -125,15 +125,12 @@ namespace UnityEngine
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; set; }
         public Vector3 point { get; set; }
-        public float distance { get; set; }
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -201,7 +198,7 @@ namespace UnityEngine
             {
                 if (collider.bounds.IntersectRay(ray, out float distance) && distance <= maxDistance)
                 {
-                    hits.Add(new RaycastHit { collider = collider, point = ray.GetPoint(distance), distance = distance });
+                    hits.Add(new RaycastHit { collider = collider, point = ray.GetPoint(distance) });
                 }
             }
             return hits.ToArray();

@@ -15,13 +15,11 @@ namespace UnityEngine
         private static bool _inFixedStep;
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount { get; private set; }
         public static float time => (float)(_inFixedStep ? _fixedTime : _frameTime);
         public static float deltaTime => _inFixedStep ? fixedDeltaTime : PlayerLoop.Engine.FrameTime;
 
         internal static void BeginFrame()
         {
-            frameCount++;
             _frameTime += PlayerLoop.Engine.FrameTime;
         }
 
@@ -204,12 +202,6 @@ namespace UnityEngine
             var store = Read();
             store.Strings[key] = value;
             Write(store);
-        }
-
-        public static bool HasKey(string key)
-        {
-            var store = Read();
-            return store.Ints.ContainsKey(key) || store.Strings.ContainsKey(key);
         }
 
         public static void DeleteAll() => Write(new Store());
