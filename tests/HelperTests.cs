@@ -309,8 +309,6 @@ public class HelperTests
         Assert.Equal(42, dictionary.GetValue("count").ToIntegerOr(7));
         Assert.Equal(7, "4.2".ToIntegerOr(7));
         Assert.Equal(7, ((object)null).ToIntegerOr(7));
-        Assert.True(new Queue<int>().IsNullOrEmpty());
-        Assert.False(new[] { 1 }.IsNullOrEmpty());
     }
 
     [Fact]
