@@ -38,7 +38,7 @@ public static class GameScene
         return go;
     }
 
-    private static T Text<T>(string name, Transform parent) where T : Component => Make(name, parent, typeof(RectTransform), typeof(T)).GetComponent<T>();
+    private static T UiElement<T>(string name, Transform parent) where T : Component => Make(name, parent, typeof(RectTransform), typeof(T)).GetComponent<T>();
 
     private static BoxCollider Box(GameObject go, Vector3 size, bool trigger = false)
     {
@@ -173,17 +173,17 @@ public static class GameScene
 
         var gameUi = Make("GameUIManager", canvas.transform, typeof(RectTransform));
         var progressBar = Make("ProgressBar", gameUi.transform, typeof(RectTransform), typeof(ProgressBar)).GetComponent<ProgressBar>();
-        progressBar.txtCurrentLevel = Text<Text>("txtCurrentLevel", progressBar.transform);
-        progressBar.txtNextLevel = Text<Text>("txtNextLevel", progressBar.transform);
+        progressBar.txtCurrentLevel = UiElement<Text>("txtCurrentLevel", progressBar.transform);
+        progressBar.txtNextLevel = UiElement<Text>("txtNextLevel", progressBar.transform);
         progressBar.CellContainer = Make("CellContainer", progressBar.transform, typeof(RectTransform)).transform;
         progressBar.gameObject.SetActive(false);
         var topBar = Make("TopBar", gameUi.transform, typeof(RectTransform));
-        Text<Text>("Score", topBar.transform);
-        Text<Text>("BestScore", topBar.transform);
-        Text<Text>("Level", topBar.transform);
+        UiElement<Text>("Score", topBar.transform);
+        UiElement<Text>("BestScore", topBar.transform);
+        UiElement<Text>("Level", topBar.transform);
         topBar.SetActive(false);
         var perfect = Make("PerfectAnimation", gameUi.transform, typeof(RectTransform), typeof(PerfectAnimation));
-        Text<Text>("Text", perfect.transform);
+        UiElement<Text>("Text", perfect.transform);
         perfect.SetActive(false);
         var gameUiManager = gameUi.AddComponent<GameUIManager>();
         gameUiManager.topBar = topBar.transform;
@@ -191,23 +191,23 @@ public static class GameScene
 
         var start = Make("StartPopup", canvas.transform, typeof(RectTransform), typeof(StartPopup)).GetComponent<StartPopup>();
         start.btnEmptySpace = Make("btnEmptySpace", start.transform, typeof(RectTransform), typeof(TouchButton)).GetComponent<TouchButton>();
-        start.LevelText = Text<Text>("LevelText", start.transform);
-        start.BestScore = Text<Text>("BestScore", start.transform);
+        start.LevelText = UiElement<Text>("LevelText", start.transform);
+        start.BestScore = UiElement<Text>("BestScore", start.transform);
 
         var win = Make("WinPopup", canvas.transform, typeof(RectTransform), typeof(WinPopup)).GetComponent<WinPopup>();
-        win.btnOK = Text<Button>("btnOK", win.transform);
-        win.btnContinue = Text<Button>("btnContinue", win.transform);
-        win.txtPassedPercent = Text<Text>("txtPassedPercent", win.transform);
-        win.txtScore = Text<Text>("txtScore", win.transform);
-        win.bestScore = Text<Text>("bestScore", win.transform);
-        win.txtSheepCount = Text<Text>("txtSheepCount", win.transform);
-        win.txtLevelComplete = Text<Text>("txtLevelComplete", win.transform);
+        win.btnOK = UiElement<Button>("btnOK", win.transform);
+        win.btnContinue = UiElement<Button>("btnContinue", win.transform);
+        win.txtPassedPercent = UiElement<Text>("txtPassedPercent", win.transform);
+        win.txtScore = UiElement<Text>("txtScore", win.transform);
+        win.bestScore = UiElement<Text>("bestScore", win.transform);
+        win.txtSheepCount = UiElement<Text>("txtSheepCount", win.transform);
+        win.txtLevelComplete = UiElement<Text>("txtLevelComplete", win.transform);
 
         var lose = Make("LosePopup", canvas.transform, typeof(RectTransform), typeof(LosePopup)).GetComponent<LosePopup>();
-        lose.btnOK = Text<Button>("btnOK", lose.transform);
-        lose.txtPassedPercent = Text<Text>("txtPassedPercent", lose.transform);
-        lose.txtScore = Text<Text>("txtScore", lose.transform);
-        lose.txtLevel = Text<Text>("txtLevel", lose.transform);
-        lose.bestScore = Text<Text>("bestScore", lose.transform);
+        lose.btnOK = UiElement<Button>("btnOK", lose.transform);
+        lose.txtPassedPercent = UiElement<Text>("txtPassedPercent", lose.transform);
+        lose.txtScore = UiElement<Text>("txtScore", lose.transform);
+        lose.txtLevel = UiElement<Text>("txtLevel", lose.transform);
+        lose.bestScore = UiElement<Text>("bestScore", lose.transform);
     }
 }
