@@ -182,7 +182,7 @@ public static class GameScene
         UiElement<Text>("BestScore", topBar.transform);
         UiElement<Text>("Level", topBar.transform);
         topBar.SetActive(false);
-        var perfect = Make("PerfectAnimation", gameUi.transform, typeof(RectTransform), typeof(PerfectAnimation));
+        var perfect = Make("PerfectAnimation", gameUi.transform, typeof(RectTransform), typeof(PerfectAnimation), typeof(PerfectAnimationClip));
         UiElement<Text>("Text", perfect.transform);
         perfect.SetActive(false);
         var gameUiManager = gameUi.AddComponent<GameUIManager>();

@@ -21,8 +21,7 @@ public class DragMouseMove : MonoBehaviour {
             // RaycastAll returns hits in no set order; the first hit tagged Road is the one used.
             foreach (RaycastHit hit in hits) {
                 if (hit.collider.gameObject.tag == "Road") {
-                    Vector3 localHit = transform.InverseTransformPoint(hit.point);
-                    Vector3 worldDirection = (localHit - transform.localPosition).normalized;
+                    Vector3 worldDirection = (hit.point - transform.position).normalized;
 
                     Debug.Log(hit.point);
                     // The y component is zeroed so the object slides on the road plane only.

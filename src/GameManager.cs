@@ -93,11 +93,10 @@ public class GameManager : MonoBehaviour
         }
         UIManager.Instance.GameFail(score);
         GameplayManager.RemoveSheeps();
+        // Sent before ResetTotalScore, so the Fail event carries the score just shown.
+        SendTrackEvent(GAProgressionStatus.Fail);
         GameplayManager.ScoreManager.ResetTotalScore();
         IsPlaying = false;
-        // Sent last, after ResetTotalScore, so the Fail event carries the reset score, not the
-        // score just shown.
-        SendTrackEvent(GAProgressionStatus.Fail);
     }
 
     public void StartGameplay()

@@ -9,6 +9,9 @@ public class LocalizationManager : MonoBehaviour
 {
     private const string SelectedLanguageCodeKey = "SelectedLanguageCode";
     private const string DefaultLanguageCode = "en";
+    private const string LocalizationManagerGameObjectName = "LocalizationManager";
+
+    private static LocalizationManager instance;
 
 
 
@@ -56,6 +59,25 @@ public class LocalizationManager : MonoBehaviour
         UpdateLanguageManager();
 
         SaveSelectedLanguage(language);
+
+        Instance.StartCoroutine(OnLanguageChanged());
+    }
+
+    /// <summary>
+    /// Lazily creates its own GameObject, kept across scene loads, that runs OnLanguageChanged.
+    /// </summary>
+    private static LocalizationManager Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                var go = new GameObject(LocalizationManagerGameObjectName);
+                instance = go.AddComponent<LocalizationManager>();
+                DontDestroyOnLoad(go);
+            }
+            return instance;
+        }
     }
 
 
@@ -79,8 +101,7 @@ public class LocalizationManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the event 0.1 seconds later; it runs only when started as a coroutine on some
-    /// MonoBehaviour.
+    /// Raises the event 0.1 seconds later, as a coroutine that ChangeLanguage starts.
     /// </summary>
     private static IEnumerator OnLanguageChanged()
     {

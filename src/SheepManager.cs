@@ -102,11 +102,11 @@ public class SheepManager : MonoBehaviour
 
     public void AddSheep()
     {
-        // Uses Count as the key, which can match a key still held by a living sheep if a lower
-        // index was removed, making Add throw.
-        var index = _sheeps.Count;
+        // Takes the lowest formation Index that no living sheep holds.
+        var index = Enumerable.Range(0, ItemsCount).First(i => !_sheeps.ContainsKey(i));
         GameObject sheep = CreateSheep(index);
         _sheeps.Add(index, sheep.transform);
+        TotalCount++;
     }
 
     private void Reset()

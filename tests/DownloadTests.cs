@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -125,6 +126,15 @@ public class DownloadTests : IDisposable
         RunUntil(() => results.Count == 2);
         Assert.Contains(results, r => "first".Equals(r.StateObject) && r.Text == "hello flock");
         Assert.Contains(results, r => "second".Equals(r.StateObject) && r.Error != null);
+    }
+
+    [Fact]
+    public void DestroyingTheDownloadManagerClearsItsInstance()
+    {
+        UnityEngine.Object.Destroy(DownloadManager.Instance.gameObject);
+        Engine.Frame();
+
+        Assert.Null(typeof(DownloadManager).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
     }
 
     [Fact]

@@ -179,6 +179,19 @@ public class GameTests
     }
 
     [Fact]
+    public void AnAddedSheepTakesTheLowestFreeSlotAndCountsInTheFlock()
+    {
+        TestGame.Start();
+        Play();
+        Assert.True(TestGame.RunUntil(() => Flock.TotalCount == 4, 30));
+        Assert.Null(GameObject.Find("SheepContainer/Sheep0"));
+
+        Flock.AddSheep();
+        Assert.Equal(5, Flock.TotalCount);
+        Assert.Equal(0, GameObject.Find("SheepContainer/Sheep0").GetComponent<Sheep>().Index);
+    }
+
+    [Fact]
     public void TheBestScoreChangesOnlyWhenBeaten()
     {
         TestGame.Start(bestScore: 1000);
@@ -194,11 +207,14 @@ public class GameTests
         TestGame.Start();
         Play();
         var raft = GameObject.Find("Road/RoadRiver/RaftContainer").transform;
-        Assert.True(TestGame.RunUntil(() => GameObject.Find("WinPopup") != null, 70));
+        Assert.True(TestGame.RunUntil(() => GameObject.Find("PerfectAnimation") != null, 70));
+        string praise = GameObject.Find("PerfectAnimation/Text").GetComponent<Text>().text;
+        Assert.Contains(praise, new[] { "AWESOME", "GREAT", "AMAZING", "SUPERB", "COOL", "FANTASTIC", "BRILLIANT", "GOOD JOB" });
+        Assert.True(TestGame.RunUntil(() => GameObject.Find("WinPopup") != null, 5));
 
+        Assert.DoesNotContain("Text: " + praise, ScreenText);
         Assert.Equal(1, GameState.Instance.CommonStates.GetCurrentLevel());
         Assert.Equal(3.6f, raft.localPosition.z, 2);
-        Assert.Contains(GameObject.Find("PerfectAnimation/Text").GetComponent<Text>().text, new[] { "AWESOME", "GREAT", "AMAZING", "SUPERB", "COOL", "FANTASTIC", "BRILLIANT", "GOOD JOB" });
         int score = GameplayManager.Instance.ScoreManager.GetScore();
         Assert.Contains("txtScore: " + score, ScreenText);
         Assert.Contains(ScreenText, line => line.StartsWith("txtPassedPercent: ") && line.EndsWith("% PASSED"));
@@ -280,7 +296,8 @@ public class GameTests
         GameplayManager.Instance.ScoreManager.AddOneSheepBonus();
 
         Assert.Contains("GameAnalytics: Complete game lvl_4 score 20", TestGame.Log(GameManager.Instance.LevelComplete));
-        Assert.Contains("GameAnalytics: Fail game lvl_4 score 0", TestGame.Log(GameManager.Instance.LevelFail));
+        Assert.Contains("GameAnalytics: Fail game lvl_4 score 20", TestGame.Log(GameManager.Instance.LevelFail));
+        Assert.Contains("txtScore: 20", ScreenText);
 
         IosHapticManager.Instance.SwitchHapticState();
         Assert.Empty(TestGame.Log(() => IosHapticManager.Instance.Trigger(iOSHapticFeedback.iOSFeedbackType.ImpactLight)));
@@ -302,9 +319,6 @@ public class GameTests
         Assert.Equal(Mathf.RoundToInt((z - 80) / 10), score.CalculateCurrentLevelScore());
         score.AddCurrentLevelScoreWithBonus();
         Assert.Equal(Mathf.RoundToInt((z - 80) / 10) + 20 * Flock.TotalCount, score.GetScore());
-
-        Flock.AddSheep();
-        Assert.NotNull(GameObject.Find("SheepContainer/Sheep8"));
     }
 
     [Fact]
@@ -332,7 +346,9 @@ public class GameTests
         GameUIManager.Instance.ShowPerfectAnimation();
         Assert.True(perfect.gameObject.activeSelf);
         Assert.False(string.IsNullOrEmpty(perfect.transform.Find("Text").GetComponent<Text>().text));
-        perfect.ResetPerfectAnimationEvent();
+        Engine.RunSeconds(0.9f);
+        Assert.True(perfect.gameObject.activeSelf);
+        Engine.RunSeconds(0.2f);
         Assert.False(perfect.gameObject.activeSelf);
     }
 }

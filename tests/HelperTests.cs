@@ -29,7 +29,7 @@ public class HelperTests
         TestGame.Scene(() =>
         {
             var parent = new GameObject("Parent");
-            parent.transform.position = new Vector3(10, 0, 0);
+            parent.transform.position = new Vector3(10, 0, 1);
             box = new GameObject("Box", typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(Primitive2D)).GetComponent<Primitive2D>();
             box.GetComponent<BoxCollider2D>().size = new Vector2(2, 1);
             box.addChild(new GameObject("Child", typeof(SpriteRenderer)));
@@ -43,6 +43,9 @@ public class HelperTests
         box.GlobalPosition = new Vector2(12, 3);
         box.x = 5;
         Assert.Equal(new Vector3(5, 3, 4), box.transform.localPosition);
+        box.Z = 7;
+        Assert.Equal(7, box.Z);
+        Assert.Equal(6, box.z);
         box.ScaleX = 3;
         Assert.Equal(new Vector2(6, 1), box.size);
         Assert.Equal(6, box.width);
@@ -164,7 +167,7 @@ public class HelperTests
         Assert.Equal(0, repeats + onces);
         Engine.RunSeconds(1.15f);
         Assert.Equal(3, repeats);
-        Assert.InRange(onces, 60, 70);
+        Assert.Equal(1, onces);
 
         repeating.StopTimer();
         Engine.RunSeconds(1);
@@ -248,15 +251,14 @@ public class HelperTests
     }
 
     [Fact]
-    public void StatsDisplayCountsTheFramesOfEachSecond()
+    public void StatsDisplayShowsTheFramesOfEachSecond()
     {
         StatsDisplay stats = null;
         TestGame.Scene(() => stats = new GameObject("Stats", typeof(StatsDisplay)).GetComponent<StatsDisplay>());
         Assert.NotNull(stats.GetComponent<UnityEngine.UI.Text>());
 
         Engine.RunSeconds(1.5f);
-        var lastFps = (int)typeof(StatsDisplay).GetField("_lastFPS", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
-        Assert.InRange(lastFps, 59, 61);
+        Assert.InRange(int.Parse(stats.GetComponent<UnityEngine.UI.Text>().text), 59, 61);
     }
 
     [Fact]

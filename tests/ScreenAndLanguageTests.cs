@@ -75,6 +75,24 @@ public class ScreenAndLanguageTests
     }
 
     [Fact]
+    public void ChangingTheLanguageRaisesTheEventOnceATenthOfASecondLater()
+    {
+        TestGame.ClearProgress();
+        TestGame.Scene(() => { });
+        Engine.RunSeconds(0.2f);
+        int events = 0;
+        System.Action count = () => events++;
+        LocalizationManager.LanguageChangedEvent += count;
+
+        LocalizationManager.ChangeLanguage(Language.English);
+        Engine.RunSeconds(0.08f);
+        Assert.Equal(0, events);
+        Engine.RunSeconds(0.5f);
+        Assert.Equal(1, events);
+        LocalizationManager.LanguageChangedEvent -= count;
+    }
+
+    [Fact]
     public void LocalizerListensToLanguageChangesUntilDestroyed()
     {
         var field = typeof(LocalizationManager).GetField("LanguageChangedEvent", BindingFlags.Static | BindingFlags.NonPublic);

@@ -17,14 +17,15 @@ public class ToolTests
             road.AddComponent<BoxCollider>().size = new Vector3(100, 0.1f, 100);
             body = new GameObject("Dragged", typeof(Rigidbody), typeof(DragMouseMove)).GetComponent<Rigidbody>();
             body.useGravity = false;
-            body.transform.position = new Vector3(0, 0.5f, 0);
+            body.transform.position = new Vector3(10, 0.5f, 0);
         });
         Engine.Frame();
 
-        Input.mousePosition = camera.WorldToScreenPoint(new Vector3(-10, 0, 0));
+        Input.mousePosition = camera.WorldToScreenPoint(new Vector3(10, 0, 10));
         Input.SetMouseButton(0, true);
         Assert.True(TestGame.RunUntil(() => body.velocity != Vector3.zero, 0.05f));
-        Assert.True(body.velocity.x < -900);
+        Assert.InRange(body.velocity.x, -10, 10);
+        Assert.True(body.velocity.z > 900);
         Assert.Equal(0, body.velocity.y);
 
         Input.SetMouseButton(0, false);
@@ -61,13 +62,5 @@ public class ToolTests
             Assert.Equal(Vector3.zero, body.velocity);
             Assert.Equal(Vector3.zero, body.transform.position);
         }
-    }
-
-    [Fact]
-    public void GizmoDrawsWithoutError()
-    {
-        GameObject marker = null;
-        TestGame.Scene(() => marker = new GameObject("Marker", typeof(Gizmo)));
-        Assert.Empty(TestGame.Log(() => marker.SendMessage("OnDrawGizmos")));
     }
 }

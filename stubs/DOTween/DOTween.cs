@@ -14,7 +14,6 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
         Linear,
         OutQuad
     }
@@ -27,7 +26,6 @@ namespace DG.Tweening
 
     public enum PathMode
     {
-        Ignore,
         Full3D
     }
 

@@ -15,19 +15,9 @@ namespace UnityEngine
         VelocityChange = 2
     }
 
-    [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
-        FreezePositionX = 2,
-        FreezePositionY = 4,
-        FreezePositionZ = 8,
-        FreezeRotationX = 16,
-        FreezeRotationY = 32,
-        FreezeRotationZ = 64,
-        FreezePosition = 14,
-        FreezeRotation = 112,
-        FreezeAll = 126
+        None = 0
     }
 
     public class Rigidbody : Component
@@ -63,9 +53,6 @@ namespace UnityEngine
             {
                 velocity += _velocityChange + _acceleration * dt;
                 if (useGravity) velocity += Physics.gravity * dt;
-                if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
-                if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
-                if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
                 transform.position += velocity * dt;
             }
             _velocityChange = Vector3.zero;

@@ -376,8 +376,7 @@ namespace UnityEngine.PlayerLoop
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var coroutine = new Coroutine { owner = owner };
-            coroutine.stack.Push(routine);
+            var coroutine = new Coroutine { owner = owner, routine = routine };
             Coroutines.Add(coroutine);
             Step(coroutine);
             return coroutine;
@@ -397,7 +396,6 @@ namespace UnityEngine.PlayerLoop
                 {
                     WaitForSeconds _ => Time.time >= coroutine.resumeAt,
                     CustomYieldInstruction instruction => !instruction.keepWaiting,
-                    Coroutine other => other.done,
                     _ => true
                 };
                 if (ready) Step(coroutine);
@@ -407,36 +405,18 @@ namespace UnityEngine.PlayerLoop
 
         private static void Step(Coroutine coroutine)
         {
-            while (coroutine.stack.Count > 0 && !coroutine.done)
+            try
             {
-                var top = coroutine.stack.Peek();
-                bool more;
-                try
-                {
-                    more = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogError(e);
-                    coroutine.done = true;
-                    return;
-                }
-                if (!more)
-                {
-                    coroutine.stack.Pop();
-                    continue;
-                }
-                var current = top.Current;
-                if (current is IEnumerator nested && !(current is CustomYieldInstruction))
-                {
-                    coroutine.stack.Push(nested);
-                    continue;
-                }
-                coroutine.waitingFor = current;
-                if (current is WaitForSeconds wait) coroutine.resumeAt = Time.time + wait.seconds;
-                return;
+                coroutine.done = !coroutine.routine.MoveNext();
             }
-            coroutine.done = true;
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+                coroutine.done = true;
+            }
+            if (coroutine.done) return;
+            coroutine.waitingFor = coroutine.routine.Current;
+            if (coroutine.waitingFor is WaitForSeconds wait) coroutine.resumeAt = Time.time + wait.seconds;
         }
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public Vector2 position { get; set; }
     }
 
     public interface IPointerDownHandler

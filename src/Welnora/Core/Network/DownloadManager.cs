@@ -50,7 +50,7 @@ namespace Welnora.Core.Network
             Execute();
         }
 
-        void Destroy()
+        void OnDestroy()
         {
             Dispose();
             _instance = null;

@@ -18,7 +18,7 @@ namespace Welnora.Core.Network
         {
             var go = new GameObject("[UrlDownloader]");
             UnityEngine.Object.DontDestroyOnLoad(go);
-            _monoBehaviour = go.AddComponent<MonoBehaviour>();
+            _monoBehaviour = go.AddComponent<MonoScript>();
         }
 
         public static void Download(string url, Action<WWW> callback)

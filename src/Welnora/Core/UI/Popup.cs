@@ -10,8 +10,6 @@ namespace Welnora.Core.UI
 	{
 		private Animator _animator;
 
-		public string ExitCode { get; private set; }
-
 		public virtual void Awake()
 		{
 			_animator = GetComponent<Animator>();
@@ -28,8 +26,6 @@ namespace Welnora.Core.UI
 
 		public virtual void Hide(string exitCode = "close")
 		{
-			// Set before hiding so that whoever reacts to the hide can read it.
-			ExitCode = exitCode;
 			if ( _animator )
 			{
 				_animator.SetTrigger("Hide");

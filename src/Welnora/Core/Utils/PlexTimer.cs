@@ -32,8 +32,8 @@ namespace Welnora.Core.Utils
 
             if (_isStarted)
             {
-                // Fires on the first frame after Duration has passed. A non-repeatable timer stays
-                // started and fires every frame until StopTimer.
+                // Fires on the first frame after Duration has passed. A non-repeatable timer then
+                // stops.
                 if (Time.time - _startTime > Duration)
                 {
                     Elapsed();
@@ -42,6 +42,10 @@ namespace Welnora.Core.Utils
                         // Restarts from this frame's time, so the overshoot past Duration is not
                         // carried into the next period.
                         _startTime = Time.time;
+                    }
+                    else
+                    {
+                        StopTimer();
                     }
                 }
             }

@@ -171,7 +171,7 @@ namespace Welnora.Core.Utils
         }
 
         /// <summary>
-        /// Setting Z writes world depth, while z writes local depth.
+        /// Z is world depth, while z is local depth.
         /// </summary>
         public float Z
         {
@@ -181,7 +181,7 @@ namespace Welnora.Core.Utils
             }
             get
             {
-                return transform.localPosition.z;
+                return transform.position.z;
             }
         }
 
