@@ -210,9 +210,9 @@ public class Pointer : MonoBehaviour {
 
     private void OnMoveStart(Vector2 screenPosition) {
         _touchStartPosition = screenPosition;
-        // The last sample starts at the initial x and z, not at zero, so the first OnMove delta is
-        // measured from that point.
-        _lastPos = new Vector3(_initialPosition.x, _initialPosition.z);
+        // The last sample starts at zero, the drag offset at the touch start, so the first OnMove delta
+        // is only the finger's first movement.
+        _lastPos = Vector2.zero;
     }
 
     private void OnMoveEnd(Vector2 screenPosition) {

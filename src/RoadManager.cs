@@ -60,22 +60,22 @@ public class RoadManager : MonoBehaviour
     {
         int partsCount = CalculatePartsCount(roadSize);
 
-        // Pattern repeats every 4 parts: left, right, then a bridge that itself uses up the rest
-        // of the cycle.
+        // Pattern repeats every 6 parts: left, right, then a four-block bridge that itself uses up
+        // the rest of the cycle.
         for (int i = 0; i < partsCount; i++)
         {
-            if (i % 4 == 0)
+            if (i % 6 == 0)
             {
                 GenerateMiddleLeftBlock();
             }
-            else if (i % 4 == 1)
+            else if (i % 6 == 1)
             {
                 GenerateMiddleRightBlock();
             }
-            else if (i % 4 == 2)
+            else if (i % 6 == 2)
             {
                 // GenerateBridge(2) returns 3; with the loop's own increment i jumps by 4, back to
-                // a multiple of 4.
+                // a multiple of 6.
                 i += GenerateBridge(2);
             }
             GenerateMushroom();
@@ -96,7 +96,7 @@ public class RoadManager : MonoBehaviour
 
     /// <summary>
     /// Swaps the newest block's tree for a mushroom when a hard obstacle lies within 28 to 84 units
-    /// ahead of the block's z. Two matching obstacles would each try to replace the same tree.
+    /// ahead of the block's z. The first matching obstacle is enough: a block gets one mushroom.
     /// </summary>
     private void GenerateMushroom()
     {
@@ -106,6 +106,7 @@ public class RoadManager : MonoBehaviour
             if (((obstacle - 56 - 28 <= position) && (obstacle - 28 >= position)))
             {
                 ReplaceTree();
+                break;
             }
         }
     }

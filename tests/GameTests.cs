@@ -59,6 +59,8 @@ public class GameTests
         Assert.Contains("GameAnalytics: Start game lvl_2 score 0", log);
         Assert.Equal(Levels.Level3().ObstaclesConfig.ObstaclesCount, GameObject.Find("Road/Obstacles").transform.childCount);
         Assert.NotNull(GameObject.Find("Road/RoadRiver"));
+        var road = GameObject.Find("Road").transform;
+        Assert.Equal(new[] { "RoadBridgeEnd", "RoadMiddle0", "RoadMiddle1", "RoadBridgeStart" }, Enumerable.Range(7, 4).Select(i => road.GetChild(i).name));
         Assert.Equal(8, Flock.TotalCount);
         Assert.Equal(9, GameObject.Find("SheepContainer").transform.childCount);
     }
@@ -101,6 +103,14 @@ public class GameTests
         Commands.Drag(new Vector2(560, 1000), new Vector2(1120, 1000), 0.2f);
         Vector3 onScreen = Camera.main.WorldToScreenPoint(Pointer.position);
         Assert.InRange(onScreen.x, global::Pointer.BoundsShift, Screen.width - global::Pointer.BoundsShift);
+
+        // A press that does not move leaves a pointer placed off the container's centre where it is.
+        TestGame.Start(change: () => GameplayManager.Instance.PointerContainer.transform.GetChild(0).localPosition = new Vector3(2, 0, 2));
+        Play();
+        Vector3 position = Pointer.localPosition;
+
+        Commands.Drag(new Vector2(560, 1000), new Vector2(560, 1000), 0.2f);
+        Assert.Equal(position, Pointer.localPosition);
     }
 
     [Fact]

@@ -78,6 +78,16 @@ public class HelperTests
         movement.addWaypoint(new Vector2(0, 0));
         movement.clear();
         Assert.Equal(new[] { "started", "reached", "started", "reached" }, events);
+
+        // A waypoint queued by an arrival listener when the queue is cleared is kept and walked to.
+        Action<GameObject> queueNext = go => movement.addWaypoint(new Vector2(2, 2));
+        movement.TARGET_REACHED += queueNext;
+        movement.addWaypoint(new Vector2(9, 9));
+        movement.clear();
+        movement.TARGET_REACHED -= queueNext;
+        Engine.RunSeconds(3);
+        Assert.Equal(new Vector2(2, 2), movement.GetComponent<Primitive2D>().position);
+        Assert.Equal(new[] { "started", "reached", "started", "reached", "started", "reached", "started", "reached" }, events);
     }
 
     [Fact]

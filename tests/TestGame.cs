@@ -21,8 +21,8 @@ public static class TestGame
         GameState.Instance.Reset();
     }
 
-    /// <summary>Loads the example's scene at a saved level (0 is the first) and runs its first frame.</summary>
-    public static void Start(int level = 0, int bestScore = 0)
+    /// <summary>Loads the example's scene at a saved level (0 is the first), changes it as given, and runs its first frame.</summary>
+    public static void Start(int level = 0, int bestScore = 0, Action change = null)
     {
         ClearProgress();
         Screen.SetResolution(1125, 2436, true);
@@ -30,6 +30,7 @@ public static class TestGame
         GameState.Instance.CommonStates.SetCurrentLevel(level);
         GameState.Instance.CommonStates.SetBestScore(bestScore);
         GameScene.Load();
+        change?.Invoke();
         Engine.Frame();
     }
 

@@ -75,15 +75,16 @@ namespace Welnora.Core.Utils
         }
 
         /// <summary>
-        /// Raises TARGET_REACHED even when stopped early. Does nothing on an empty queue.
+        /// Raises TARGET_REACHED even when stopped early, after the queue is emptied, so a listener may
+        /// queue a new waypoint. Does nothing on an empty queue.
         /// </summary>
         public void clear()
         {
             if (_waypoints.Any())
             {
+                _waypoints.Clear();
                 _targetReached = true;
                 if (TARGET_REACHED != null) TARGET_REACHED(gameObject);
-                _waypoints.Clear();
             }
         }
 

@@ -22,6 +22,11 @@ namespace Welnora.Core.Utils
             StartCoroutine(Clip());
         }
 
+        private void OnDestroy()
+        {
+            ScreenObserver.OrientationChanged -= OnOrientationChanged;
+        }
+
         private void OnOrientationChanged(Orientation obj)
         {
             SetScreenRect();
@@ -52,13 +57,10 @@ namespace Welnora.Core.Utils
                     t.GetComponent<RectTransform>().GetWorldCorners(corners);
 
                     // Keep in assigned view screen rect
-                    bool overlaps = false;
-                    foreach (var point in corners)
-                    {
-                        // A child stays active if any of its four corners lies inside the
-                        // rectangle.
-                        overlaps |= _screenRect.Contains(point);
-                    }
+                    // A child stays active if its rectangle, from the bottom-left to the top-right
+                    // corner, overlaps the screen rectangle, even when it covers all of it.
+                    bool overlaps = _screenRect.Overlaps(new Rect(corners[0].x, corners[0].y,
+                        corners[2].x - corners[0].x, corners[2].y - corners[0].y));
                     // Hide items that pass the clipping border
                     t.gameObject.SetActive(overlaps);
                 }
